@@ -1,0 +1,16 @@
+namespace Game1020
+{
+    /// <summary>
+    /// Starts the game.
+    /// </summary>
+    static class Program
+    {
+        static void Main(string[] args)
+        {
+            using (Game1 game = new Game1())
+            {
+                game.Run();
+            }
+        }
+    }
+}
