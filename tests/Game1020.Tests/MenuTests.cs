@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
@@ -9,7 +10,7 @@ namespace Game1020.Tests
     public class MenuTests
     {
         [Fact]
-        public void UpAndDownMoveTheBarAndEnterOnTheFirstEntryStartsAGame()
+        public void UpAndDownMoveTheBarOnceAPressAndEnterOnTheFirstEntryStartsAGame()
         {
             Play.Run("Content", game => Menu(game));
         }
@@ -17,8 +18,11 @@ namespace Game1020.Tests
         static IEnumerable Menu(Game1 game)
         {
             GameMenu menu = Play.Field<GameMenu>(game, "gameMenu");
-            yield return Play.Press(Keys.Down);
+            Play.Key(Keys.Down, true);
+            yield return (Func<bool>)(() => Keyboard.GetState().IsKeyDown(Keys.Down));
+            yield return 5;
             Assert.Equal(new Vector2(334, 335), Play.Field<Vector2>(menu, "selectPos"));
+            Play.Key(Keys.Down, false);
             yield return Play.Press(Keys.Up);
             Assert.Equal(new Vector2(334, 284), Play.Field<Vector2>(menu, "selectPos"));
             Assert.Equal(SoundState.Playing, Game1.menuInstance.State);

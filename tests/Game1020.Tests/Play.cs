@@ -64,12 +64,13 @@ namespace Game1020.Tests
             using (Process process = Process.Start(start))
             {
                 Task<string> output = process.StandardOutput.ReadToEndAsync();
-                string error = process.StandardError.ReadToEnd();
+                Task<string> error = process.StandardError.ReadToEndAsync();
                 if (!process.WaitForExit(120000))
                 {
                     process.Kill(true);
+                    process.WaitForExit();
                 }
-                Assert.True(process.HasExited && process.ExitCode == 0, output.Result + error);
+                Assert.True(process.ExitCode == 0, output.Result + error.Result);
             }
         }
 
@@ -179,21 +180,16 @@ namespace Game1020.Tests
         }
 
         /// <summary>
-        /// Presses the key and waits until the game reads it down; lets it go after that many more
-        /// frames and waits until the game reads it up.
+        /// Presses the key and waits until the game reads it down; lets it go a frame later and
+        /// waits until the game reads it up.
         /// </summary>
-        public static IEnumerable Hold(Keys key, int frames)
+        public static IEnumerable Press(Keys key)
         {
             Key(key, true);
             yield return (Func<bool>)(() => Keyboard.GetState().IsKeyDown(key));
-            yield return frames;
+            yield return 1;
             Key(key, false);
             yield return (Func<bool>)(() => Keyboard.GetState().IsKeyUp(key));
-        }
-
-        public static IEnumerable Press(Keys key)
-        {
-            return Hold(key, 1);
         }
 
         /// <summary>
