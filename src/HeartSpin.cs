@@ -17,10 +17,9 @@ namespace Game1020
         private Vector2 pos;
         Texture2D texture;
         /// <summary>
-        /// The bound uses the whole texture width, not one 24-pixel frame, so the hit area is as
-        /// wide as the full strip.
+        /// The bound is one 24-pixel frame of the strip, where the heart is drawn.
         /// </summary>
-        public Rectangle Bound { get { return new Rectangle((int)(this.pos.X), (int)(this.pos.Y), this.texture.Width, this.texture.Height); } }
+        public Rectangle Bound { get { return new Rectangle((int)(this.pos.X), (int)(this.pos.Y), 24, this.texture.Height); } }
 
 
         private float drawTimeCount;

@@ -258,5 +258,5 @@ namespace Game1020.Tests
                 "<image source=\"Tiles.png\" width=\"320\" height=\"320\"/></tileset>{2}</map>", rows[0].Length, rows.Length, layers));
             return root;
         }
-        }
+    }
 }

@@ -9,16 +9,17 @@ namespace Game1020.Tests
 {
     public class RoundTests
     {
-        static string[] Floor(string playerRow, string doorRow = "..........")
+        static string[] Floor(string playerRow, string doorRow = null)
         {
-            return new[] { "..........", "..........", "..........", "..........", "..........", "..........",
-                doorRow, playerRow, "##########" };
+            string sky = new string('.', playerRow.Length);
+            return new[] { sky, sky, sky, sky, sky, sky, doorRow ?? sky, playerRow, new string('#', playerRow.Length) };
         }
 
         [Fact]
         public void TouchingAHeartAddsOneAndTakesItAway()
         {
-            Play.Run(Play.Level("heart", Floor("..P...h...")), game => Heart(game));
+            // The heart at the far left is one frame wide and is not touched.
+            Play.Run(Play.Level("heart", Floor("h.......P...h...")), game => Heart(game));
         }
 
         static IEnumerable Heart(Game1 game)
@@ -28,7 +29,7 @@ namespace Game1020.Tests
             Play.Key(Keys.Right, true);
             yield return (Func<bool>)(() => player.HeartNumber != 5);
             Assert.Equal(6, player.HeartNumber);
-            Assert.Empty(Play.Field<List<HeartSpin>>(Play.GamePlayOf(game), "listHeartSpin"));
+            Assert.Equal(0, Assert.Single(Play.Field<List<HeartSpin>>(Play.GamePlayOf(game), "listHeartSpin")).Bound.X);
             Assert.True(Play.Sounding(Game1.pickHeartSound));
         }
 
