@@ -574,9 +574,7 @@ namespace Game1020
                     int dis;
                     for (dis = 0; dis <= velX; ++dis)
                     {
-                        // Offset adds up, so the bound moves 0, 1, 2... in total rather than by
-                        // dis each time.
-                        bound.Offset(dis, 0);
+                        bound.X = oldbound.X + dis;
                         if (RightIsGround(bound))
                             break;
                     }
@@ -600,7 +598,7 @@ namespace Game1020
                     int dis;
                     for (dis = 0; dis >= velX; --dis)
                     {
-                        bound.Offset(dis, 0);
+                        bound.X = oldbound.X + dis;
                         if (LeftIsGround(bound))
                             break;
                     }
@@ -633,7 +631,7 @@ namespace Game1020
                     int dis;
                     for (dis = 0; dis <= velY; ++dis)
                     {
-                        bound.Offset(0, dis);
+                        bound.Y = oldbound.Y + dis;
                         if (BottomIsGround(bound))
                             break;
                     }
@@ -657,7 +655,7 @@ namespace Game1020
                     int dis;
                     for (dis = 0; dis >= velY; --dis)
                     {
-                        bound.Offset(0, dis);
+                        bound.Y = oldbound.Y + dis;
                         if (TopIsGround(bound))
                             break;
                     }
