@@ -69,10 +69,7 @@ namespace tmxCode
 
     internal struct ObjectArray
     {
-        /// <summary>
-        /// Named Git but holds the "gid" attribute name.
-        /// </summary>
-        public const string Git = "gid";
+        public const string Gid = "gid";
         public const string X = "x";
         public const string Y = "y";
 
@@ -91,19 +88,19 @@ namespace tmxCode
     /// Four gid values, one per corner, in the order left top, right top, left bottom, right
     /// bottom.
     /// </summary>
-    internal struct Hit4git
+    internal struct Hit4Gid
     {
         public int LeftTop;
         public int RightTop;
         public int LeftBottom;
-        public int RightButtom;
+        public int RightBottom;
 
-        public Hit4git(int LeftTop, int RightTop, int LeftBottom, int RightButtom)
+        public Hit4Gid(int LeftTop, int RightTop, int LeftBottom, int RightBottom)
         {
             this.LeftTop = LeftTop;
             this.LeftBottom = LeftBottom;
             this.RightTop = RightTop;
-            this.RightButtom = RightButtom;
+            this.RightBottom = RightBottom;
         }
     }
 }
