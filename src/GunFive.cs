@@ -70,7 +70,7 @@ namespace Game1020
                     listBullet.Add(new GunBullet(this.center, (float)(-Math.PI * 3 / 4), this.bulletTexture));
                     listBullet.Add(new GunBullet(this.center, (float)(-Math.PI / 2), this.bulletTexture));
                     listBullet.Add(new GunBullet(this.center, (float)(-Math.PI / 4), this.bulletTexture));
-                    listBullet.Add(new GunBullet(this.center, (float)0, this.bulletTexture));
+                    listBullet.Add(new GunBullet(this.center, 0f, this.bulletTexture));
 
                     // Reset to zero, not reduced by 2, so leftover time past the threshold is
                     // dropped and the period drifts slightly longer than two seconds.

@@ -77,7 +77,7 @@ namespace Game1020
                 {
                     // Angles 0 to pi through pi/2 cover the half circle toward positive Y.
                     listBullet.Add(new GunBullet(this.center, (float)(Math.PI), this.bulletTexture));
-                    listBullet.Add(new GunBullet(this.center, (float)0, this.bulletTexture));
+                    listBullet.Add(new GunBullet(this.center, 0f, this.bulletTexture));
                     listBullet.Add(new GunBullet(this.center, (float)(Math.PI / 4), this.bulletTexture));
                     listBullet.Add(new GunBullet(this.center, (float)(Math.PI / 2), this.bulletTexture));
                     listBullet.Add(new GunBullet(this.center, (float)(Math.PI * 3 / 4), this.bulletTexture));

@@ -119,7 +119,7 @@ namespace Game1020
                             break;
                         case GunState.Six:
                             this.drawFrame = 5;
-                            listBullet.Add(new GunBullet(this.center, (float)0, this.bulletTexture));
+                            listBullet.Add(new GunBullet(this.center, 0f, this.bulletTexture));
                             break;
                         case GunState.Seven:
                             this.drawFrame = 6;
