@@ -249,7 +249,7 @@ namespace Game1020
                     Circle circle = bigGun.ListBigBullet[i].CirBound;
                     // Big bullets are removed only once they are more than 1200 pixels left of the
                     // scroll, and only on that side. The wall check does not apply to them.
-                    if (circle.CenterX + bigGun.ListBigBullet[i].CirBound.Radius < scroll.X - 1200)
+                    if (circle.CenterX + circle.Radius < scroll.X - 1200)
                     {
                         bigGun.ListBigBullet.RemoveAt(i);
                         i--;

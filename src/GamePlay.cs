@@ -320,7 +320,7 @@ namespace Game1020
                     //心
                     if (chip == 3)
                     {
-                        listHeartSpin.Add(new HeartSpin(new Vector2(w, h), content));
+                        listHeartSpin.Add(new HeartSpin(pos, content));
                     }
                 }
             }
